@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using Avalonia;
 using Avalonia.Logging;
-using Avalonia.Logging.Serilog;
 using Avalonia.ReactiveUI;
 
 namespace SunriseLauncher
@@ -30,7 +29,7 @@ namespace SunriseLauncher
         public static AppBuilder BuildAvaloniaApp()
             => AppBuilder.Configure<App>()
                 .UsePlatformDetect()
-                .LogToDebug(LogEventLevel.Warning)
+                .LogToTrace(LogEventLevel.Warning)
                 .UseReactiveUI();
     }
 }

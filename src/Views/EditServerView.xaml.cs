@@ -18,7 +18,7 @@ namespace SunriseLauncher.Views
         /// <summary>
         /// Save passes "save" here; Cancel closes with no result.
         /// </summary>
-        public void CloseWithResult(string result)
+        public void CloseWithResult(object result)
         {
             Close(result);
         }
