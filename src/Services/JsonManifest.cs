@@ -7,6 +7,7 @@ public class JsonManifest : IManifest
 {
     static readonly HttpClient http = new HttpClient();
     readonly string url;
+    Task<Manifest> manifest;
 
     public JsonManifest(string url)
     {
@@ -18,11 +19,14 @@ public class JsonManifest : IManifest
         public List<ManifestFile> Files { get; set; }
     }
 
-    public async Task<ManifestMetadata> GetMetadataAsync() => await http.GetFromJsonAsync<Manifest>(url);
+    // One GET per instance: an update asks for the metadata, then for the files.
+    Task<Manifest> Load() => manifest ??= http.GetFromJsonAsync<Manifest>(url);
+
+    public async Task<ManifestMetadata> GetMetadataAsync() => await Load();
 
     public async Task<IList<ManifestFile>> GetFilesAsync()
     {
-        var files = (await http.GetFromJsonAsync<Manifest>(url)).Files;
+        var files = (await Load()).Files;
         foreach (var file in files)
             file.URL = new Uri(new Uri(url), file.URL).ToString();
         return files;
