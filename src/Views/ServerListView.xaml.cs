@@ -16,7 +16,7 @@ namespace SunriseLauncher.Views
 
         private void InitializeComponent()
         {
-            global::Avalonia.Markup.Xaml.AvaloniaXamlLoader.Load(this);
+            AvaloniaXamlLoader.Load(this);
         }
     }
 }
