@@ -10,18 +10,18 @@ using SunriseLauncher.ViewModels;
 using SunriseLauncher.Views;
 using Xunit;
 
-[assembly: AvaloniaTestApplication(typeof(SunriseLauncher.Tests.JobTests))]
+[assembly: AvaloniaTestApplication(typeof(SunriseLauncher.Tests.LauncherTests))]
 
 namespace SunriseLauncher.Tests;
 
-public class JobTests
+public class LauncherTests
 {
     static readonly string stubs = AppContext.BaseDirectory + "stubs";
     static readonly string manifestURL;
     readonly ServerListViewModel list = new ServerListViewModel();
 
     // Serves stubs/ on 127.0.0.1 as the stub host does.
-    static JobTests()
+    static LauncherTests()
     {
         var socket = new TcpListener(IPAddress.Loopback, 0);
         socket.Start();
